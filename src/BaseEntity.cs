@@ -1,0 +1,5 @@
+namespace Com.Welrivex.Db {
+    public class BaseEntity {
+        public long Id { get; set; }
+    }
+}

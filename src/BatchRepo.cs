@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Linq;
+using Yitter.IdGenerator;
+
+namespace Com.Welrivex.Db {
+    public class BatchRepo {
+
+        /// <summary>
+        /// 获取当前批次
+        /// </summary>
+        /// <returns></returns>
+        public Batch GetByCur() {
+            return GetByList().FirstOrDefault();
+        }
+
+
+        public List<Batch> GetByList() {
+            string sql = "select * from batch";
+            return SqlHelperFactory.Create().GetList<Batch>(sql).ToList();
+        }
+
+
+        public List<Batch> GetListByState(int state) {
+            string sql = $"select * from batch where state = {state}";
+            return SqlHelperFactory.Create().GetList<Batch>(sql).ToList();
+        }
+
+
+        public Batch GetById(long id) {
+            string sql = $"select *  from batch where id = {id}";
+            return SqlHelperFactory.Create().GetList<Batch>(sql).FirstOrDefault();
+        }
+
+
+        /// <summary>
+        /// 更新开始时间
+        /// </summary>
+        /// <returns></returns>
+        public bool UpdateBegin(long id) {
+            var beginTime = DateTime.Now.ToString();
+            var state = (int)BatchState.JOB_START;
+            string sql = $"update batch set state = {state},beginTime = '{beginTime}' where id = {id} ";
+            return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;
+        }
+
+        /// <summary>
+        /// 更新结束时间
+        /// </summary>
+        /// <returns></returns>
+        public bool UpdateEnd(long id) {
+            var endTime = DateTime.Now.ToString();
+            var state = (int)BatchState.JOB_END;
+            string sql = $"update batch set state = {state},endTime = '{endTime}' where id = {id} ";
+            return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;
+        }
+
+        /// <summary>
+        /// 更新
+        /// </summary>
+        /// <returns></returns>
+        public bool Update(Batch plat) {
+            string sql = $@"update batch set productLength = {plat.ProductLength},productWidth = {plat.ProductWidth},
+                productHeight = {plat.ProductHeight},productCount = {plat.ProductCount},maleFlag = {plat.MaleFlag},
+                content = '{plat.Content}',state = {plat.State}
+                where id = {plat.Id} ";
+            return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;
+        }
+
+
+        /// <summary>
+        /// 添加
+        /// </summary>
+        /// <returns></returns>
+        public bool Add(Batch api) {
+            api.Id = Yitter.IdGenerator.YitIdHelper.NextId();
+            string sql = string.Format(@"insert into batch(id,imstaskId,productLength,productWidth,productHeight,productCount,
+                    completeQty,maleFlag,content,state,createTime) values 
+                    ({0},{1},{2},{3},{4},{5},
+                    {6},{7},'{8}',{9},'{10}')", api.Id, api.ImstaskId, api.ProductLength, api.ProductWidth, api.ProductHeight, api.ProductCount,
+                    api.CompleteQty, api.MaleFlag, api.Content, api.State, api.CreateTime);
+            return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;
+        }
+
+
+        /// <summary>
+        /// 更新产量
+        /// </summary>
+        /// <returns></returns>
+        public bool UpdateCompleteQty(long id, int completeQty) {
+            string sql = $"update batch set completeQty = {completeQty} where id = {id} ";
+            return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;
+        }
+
+        public bool Delete() {
+            var sqls = new List<string>();
+            sqls.Add("delete from batch;");
+            sqls.Add("delete from bbmop;");
+            sqls.Add("delete from tbmop;");
+            sqls.Add("delete from mainop;");
+            return SqlHelperFactory.Create().ExecuteTransaction(sqls);
+        }
+
+        public bool DeleteById(long id) {
+            var sqls = new List<string>();
+            sqls.Add($"delete from batch where id = {id};");
+            sqls.Add($"delete from bbmop where batchId = {id};");
+            sqls.Add($"delete from tbmop where batchId = {id};");
+            sqls.Add($"delete from mainop where batchId = {id};");
+            return SqlHelperFactory.Create().ExecuteTransaction(sqls);
+        }
+    }
+}
