@@ -40,7 +40,7 @@ namespace Com.Welrivex.Db {
         /// <returns></returns>
         public bool UpdateBegin(long id) {
             var beginTime = DateTime.Now.ToString();
-            var state = (int)BatchState.JOB_START;
+            var state = (int)EmBatchState.Prod;
             string sql = $"update batch set state = {state},beginTime = '{beginTime}' where id = {id} ";
             return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;
         }
@@ -51,7 +51,7 @@ namespace Com.Welrivex.Db {
         /// <returns></returns>
         public bool UpdateEnd(long id) {
             var endTime = DateTime.Now.ToString();
-            var state = (int)BatchState.JOB_END;
+            var state = (int)EmBatchState.Finish;
             string sql = $"update batch set state = {state},endTime = '{endTime}' where id = {id} ";
             return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;
         }
