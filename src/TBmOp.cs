@@ -1,3 +1,5 @@
+using System;
+
 namespace Com.Welrivex.Db {
     public class TBmOp:BaseEntity {
         /// <summary>
@@ -36,6 +38,8 @@ namespace Com.Welrivex.Db {
         /// 顶模状态   0 开始  1 成功 2 失败
         /// </summary>
         public int State { get; set; }
+
+        public DateTime CreateTime { get; set; }
 
         public bool IsLost {
             get {

@@ -44,20 +44,20 @@ namespace Com.Welrivex.Db {
         }
 
 
-        public BBmOp GetById(long Id) {
+        public TBmOp GetById(long Id) {
             string sql = $@"select id,slId,slLength,compentLength,lostFlag,state from tbmop 
                         where id = {Id} ";
-            var bits = SqlHelperFactory.Create().GetList<BBmOp>(sql);
+            var bits = SqlHelperFactory.Create().GetList<TBmOp>(sql);
             if (bits == null) {
                 return null;
             }
             return bits.FirstOrDefault();
         }
 
-        public List<BBmOp> GetByState(int state) {
+        public List<TBmOp> GetByState(int state) {
             string sql = $@"select id,slId,slLength,cutLength,compentLength,lostFlag,state,createTime from tbmop 
                         where state = {state} order by id";
-            var bits = SqlHelperFactory.Create().GetList<BBmOp>(sql);
+            var bits = SqlHelperFactory.Create().GetList<TBmOp>(sql);
             return bits.ToList();
         }
 

@@ -51,14 +51,14 @@ namespace Com.Welrivex.Db.Tests {
             Assert.Equal(4, DbManager.TBmOp.GetMaxSerialNo());
             Assert.Equal(7, DbManager.TBmOp.GetMaxSlId());
             Assert.Equal(2, DbManager.TBmOp.GetNotFinishCount());
-            Assert.Equal(100, DbManager.TBmOp.GetById(ops[0].Id).SlLength);
+            Assert.Equal(100, Assert.IsType<TBmOp>(DbManager.TBmOp.GetById(ops[0].Id)).SlLength);
 
             Assert.True(DbManager.TBmOp.UpdateStateByIds(new List<long> { ops[1].Id, ops[0].Id }, (int)TBMState.TBM_SUCESS));
             Assert.True(DbManager.TBmOp.UpdateStateById(ops[3].Id, (int)TBMState.TBM_SUCESS));
             Assert.Equal(0, DbManager.TBmOp.GetNotFinishCount());
             var done = DbManager.TBmOp.GetByState((int)TBMState.TBM_SUCESS);
             Assert.Equal(ops.Select(x => x.Id), done.Select(x => x.Id));
-            Assert.NotEqual(default, done[0].CreateTime);
+            Assert.NotEqual(default, Assert.IsType<TBmOp>(done[0]).CreateTime);
 
             Assert.True(DbManager.TBmOp.DeleteBySerialNo(1));
             Assert.Null(DbManager.TBmOp.GetById(ops[0].Id));
