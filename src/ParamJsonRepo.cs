@@ -95,10 +95,10 @@ namespace Com.Welrivex.Db {
 
         #region 设置值
 
-        public static void SetValue<T>(string key, T value) {
+        public static bool SetValue<T>(string key, T value) {
             if (string.IsNullOrEmpty(key)) {
                 LogHelper.Error("ParamJsonRepo SetValue 失败，Key 不能为空");
-                return;
+                return false;
             }
             lock (_lock) {
                 var root = ReadRoot();
@@ -112,7 +112,7 @@ namespace Com.Welrivex.Db {
                 } else {
                     node.Value = jsonValue;
                 }
-                WriteRoot(root);
+                return WriteRoot(root);
             }
         }
 
@@ -130,8 +130,7 @@ namespace Com.Welrivex.Db {
                 if (count <= 0) {
                     return false;
                 }
-                WriteRoot(root);
-                return true;
+                return WriteRoot(root);
             }
         }
 
@@ -189,7 +188,7 @@ namespace Com.Welrivex.Db {
             }
         }
 
-        private static void WriteRoot(ParamConfigRoot root) {
+        private static bool WriteRoot(ParamConfigRoot root) {
             lock (_lock) {
                 try {
                     if (root.ConfigList == null) {
@@ -197,8 +196,10 @@ namespace Com.Welrivex.Db {
                     }
                     var text = JsonConvert.SerializeObject(root, Formatting.Indented);
                     File.WriteAllText(FilePath, text, new UTF8Encoding(false));
+                    return true;
                 } catch (Exception e) {
                     LogHelper.Error("ParamJsonRepo 写入 Param.json 失败，" + e.Message);
+                    return false;
                 }
             }
         }
