@@ -16,9 +16,9 @@ namespace Com.Welrivex.Db
         /// <returns></returns>
         public int GetNotFinishCount()
         {
-            // 4 is EmBmOpState.CapFinish, so this counts rows still before the cap-finished stage;
-            // rows at PutFinish (5) are not counted as unfinished.
-            int state = 4;
+            // Counts rows still before the cap-finished stage; rows at PutFinish are not counted
+            // as unfinished.
+            int state = (int)EmBmOpState.CapFinish;
             string sql = $"select count(*) from bbmop where state < {state}";
             return SqlHelperFactory.Create().ExecuteScalar<int>(sql);
         }

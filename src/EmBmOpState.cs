@@ -7,7 +7,7 @@ namespace Com.Welrivex.Db
     {
         /// <summary>
         /// A negative value, so it sorts below Init and still counts as unfinished in
-        /// GetNotFinishCount, which uses state &lt; 4.
+        /// GetNotFinishCount, which uses state &lt; CapFinish.
         /// </summary>
         WaitSlCap= -1,
         /// <summary>
