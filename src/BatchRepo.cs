@@ -60,11 +60,11 @@ namespace Com.Welrivex.Db {
         /// 更新
         /// </summary>
         /// <returns></returns>
-        public bool Update(Batch plat) {
-            string sql = $@"update batch set productLength = {plat.ProductLength},productWidth = {plat.ProductWidth},
-                productHeight = {plat.ProductHeight},productCount = {plat.ProductCount},maleFlag = {plat.MaleFlag},
-                content = '{plat.Content}',state = {plat.State}
-                where id = {plat.Id} ";
+        public bool Update(Batch batch) {
+            string sql = $@"update batch set productLength = {batch.ProductLength},productWidth = {batch.ProductWidth},
+                productHeight = {batch.ProductHeight},productCount = {batch.ProductCount},maleFlag = {batch.MaleFlag},
+                content = '{batch.Content}',state = {batch.State}
+                where id = {batch.Id} ";
             return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;
         }
 
@@ -73,13 +73,13 @@ namespace Com.Welrivex.Db {
         /// 添加
         /// </summary>
         /// <returns></returns>
-        public bool Add(Batch api) {
-            api.Id = Yitter.IdGenerator.YitIdHelper.NextId();
+        public bool Add(Batch batch) {
+            batch.Id = Yitter.IdGenerator.YitIdHelper.NextId();
             string sql = string.Format(@"insert into batch(id,imstaskId,productLength,productWidth,productHeight,productCount,
                     completeQty,maleFlag,content,state,createTime) values 
                     ({0},{1},{2},{3},{4},{5},
-                    {6},{7},'{8}',{9},'{10}')", api.Id, api.ImstaskId, api.ProductLength, api.ProductWidth, api.ProductHeight, api.ProductCount,
-                    api.CompleteQty, api.MaleFlag, api.Content, api.State, api.CreateTime);
+                    {6},{7},'{8}',{9},'{10}')", batch.Id, batch.ImstaskId, batch.ProductLength, batch.ProductWidth, batch.ProductHeight, batch.ProductCount,
+                    batch.CompleteQty, batch.MaleFlag, batch.Content, batch.State, batch.CreateTime);
             return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;
         }
 

@@ -12,11 +12,11 @@ namespace Com.Welrivex.Db {
         /// <returns></returns>
         public BmWidthRule GetById(long id) {
             string sql = $"SELECT id, minWidth, maxWidth, bmWidth, state FROM bmwidthrule WHERE id = {id}";
-            var bits = SqlHelperFactory.Create().GetList<BmWidthRule>(sql);
-            if(bits == null) {
+            var list = SqlHelperFactory.Create().GetList<BmWidthRule>(sql);
+            if(list == null) {
                 return null;
             }
-            return bits.FirstOrDefault();
+            return list.FirstOrDefault();
         }
 
         /// <summary>
@@ -25,8 +25,7 @@ namespace Com.Welrivex.Db {
         /// <returns></returns>
         public List<BmWidthRule> GetAll() {
             string sql = $@"SELECT id, minWidth, maxWidth, bmWidth, state FROM bmwidthrule";
-            var bits = SqlHelperFactory.Create().GetList<BmWidthRule>(sql);
-            return bits.ToList();
+            return SqlHelperFactory.Create().GetList<BmWidthRule>(sql).ToList();
         }
 
 

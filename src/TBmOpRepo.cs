@@ -47,18 +47,17 @@ namespace Com.Welrivex.Db {
         public TBmOp GetById(long Id) {
             string sql = $@"select id,slId,slLength,compentLength,lostFlag,state from tbmop 
                         where id = {Id} ";
-            var bits = SqlHelperFactory.Create().GetList<TBmOp>(sql);
-            if (bits == null) {
+            var list = SqlHelperFactory.Create().GetList<TBmOp>(sql);
+            if (list == null) {
                 return null;
             }
-            return bits.FirstOrDefault();
+            return list.FirstOrDefault();
         }
 
         public List<TBmOp> GetByState(int state) {
             string sql = $@"select id,slId,slLength,cutLength,compentLength,lostFlag,state,createTime from tbmop 
                         where state = {state} order by id";
-            var bits = SqlHelperFactory.Create().GetList<TBmOp>(sql);
-            return bits.ToList();
+            return SqlHelperFactory.Create().GetList<TBmOp>(sql).ToList();
         }
 
         public bool UpdateStateById(long id, int state) {
@@ -76,10 +75,10 @@ namespace Com.Welrivex.Db {
 
         public bool AddList(List<TBmOp> list) {
             var sqls = new List<string>();
-            foreach (var api in list) {
-                api.Id = YitIdHelper.NextId();
+            foreach (var item in list) {
+                item.Id = YitIdHelper.NextId();
                 sqls.Add($@"INSERT INTO tbmop (id, batchId, serialNo, slId, slLength,compentLength,cutLength,lostFlag,state) 
-                VALUES ({api.Id}, {api.BatchId}, {api.SerialNo}, {api.SlId}, {api.SlLength}, {api.CompentLength},{api.CutLength},{api.LostFlag}, {api.State});");
+                VALUES ({item.Id}, {item.BatchId}, {item.SerialNo}, {item.SlId}, {item.SlLength}, {item.CompentLength},{item.CutLength},{item.LostFlag}, {item.State});");
             }
             return SqlHelperFactory.Create().ExecuteTransaction(sqls);
         }
