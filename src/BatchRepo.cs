@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.Linq;
 using Yitter.IdGenerator;
 
@@ -74,7 +73,7 @@ namespace Com.Welrivex.Db {
         /// </summary>
         /// <returns></returns>
         public bool Add(Batch batch) {
-            batch.Id = Yitter.IdGenerator.YitIdHelper.NextId();
+            batch.Id = YitIdHelper.NextId();
             string sql = string.Format(@"insert into batch(id,imstaskId,productLength,productWidth,productHeight,productCount,
                     completeQty,maleFlag,content,state,createTime) values 
                     ({0},{1},{2},{3},{4},{5},

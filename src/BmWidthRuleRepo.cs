@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using System.Data.Common;
 using System.Linq;
+using Yitter.IdGenerator;
 
 namespace Com.Welrivex.Db {
     public class BmWidthRuleRepo {
@@ -34,7 +34,7 @@ namespace Com.Welrivex.Db {
         /// </summary>
         /// <returns></returns>
         public bool Add(BmWidthRule l) {
-            l.Id = Yitter.IdGenerator.YitIdHelper.NextId();
+            l.Id = YitIdHelper.NextId();
             string sql = $@"INSERT INTO bmwidthrule (id, minWidth, maxWidth, bmWidth, state)
             VALUES ({l.Id}, {l.minWidth},{l.maxWidth},{l.bmWidth}, {l.state})";
             return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;

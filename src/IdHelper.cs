@@ -1,5 +1,3 @@
-using Yitter.IdGenerator;
-
 namespace Com.Welrivex.Db {
     public static class IdHelper {
 

@@ -14,7 +14,7 @@ namespace Com.Welrivex.Db
         public static SqlMdHelper Create()
         {
             //兼容开发和测试模式
-            if (SysParam.SysRunModel==(EmSysRunModel.Dev))
+            if (SysParam.SysRunModel == EmSysRunModel.Dev)
             {
                 // Test mode uses the same Dev connection as development, so only Prod has its own
                 // database.

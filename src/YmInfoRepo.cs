@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Data.Common;
 using System.Linq;
 using Yitter.IdGenerator;
 
@@ -39,7 +38,7 @@ namespace Com.Welrivex.Db {
         /// </summary>
         /// <returns></returns>
         public bool Add(YmInfo l) {
-            l.Id = Yitter.IdGenerator.YitIdHelper.NextId();
+            l.Id = YitIdHelper.NextId();
             string sql = string.Format(@"insert into yminfo(id,length,width,height,useFlag) values 
                     ({0},{1},{2},{3},{4})", l.Id, l.Length, l.Width, l.Height, l.UseFlag);
             return SqlHelperFactory.Create().ExecuteNonQuery(sql) > 0;
